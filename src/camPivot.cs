@@ -1,0 +1,82 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Keeps the pivot on the ball, turns it with one-finger drags, and switches the ball shadow's
+/// ignored layers according to the ground underneath.
+/// </summary>
+[Serializable]
+public class camPivot : MonoBehaviour
+{
+	public	float	sensitivity;
+
+	public	float	deltaMouseX;
+
+	public	GameObject	ballObject;
+
+	public	GameObject	bShadow;
+
+	public	camPivot()
+	{
+	}
+
+	public virtual void  Start()
+	{
+		this.ballObject = GameObject.FindWithTag("ball");
+		(this.transform).rotation = (Quaternion)this.ballObject.transform.rotation;
+		object component;
+		component = this.bShadow.GetComponent<Projector>();
+		((Projector)component).ignoreLayers = 1280;
+	}
+
+	public virtual void  OnDrawGizmos()
+	{
+		Gizmos.DrawIcon((Vector3)(this.transform).position, "camcontrol.png");
+	}
+
+	public virtual void  Update()
+	{
+		bool blnEscapeKey = true;
+		if (game.isInHole == false)
+		{
+			(this.transform).position = (Vector3)new Vector3(((float)this.ballObject.transform.position.x), this.ballObject.transform.position.y, ((float)this.ballObject.transform.position.z));
+			if ((Input.touchCount == 1) && (Input.GetTouch(0).phase == TouchPhase.Moved))
+			{
+				Vector2 touchDeltaPosition;
+				touchDeltaPosition = default(Vector2);
+				touchDeltaPosition = (Vector2)Input.GetTouch(0).deltaPosition;
+				(this.transform).Rotate(((float)0), ((float)touchDeltaPosition.x * this.sensitivity), ((float)0));
+			}
+		}
+		RaycastHit hit = default(RaycastHit);
+		// The ray is cast straight down from the ball's position. If nothing is hit, the shadow
+		// keeps its previous mask.
+		if ((Physics.Raycast(this.transform.position, (Vector3)new Vector3(((float)0), ((float)-1), ((float)0)), out hit)))
+		{
+			// Over terrain the shadow uses a different ignore mask. The other branch restores the
+			// mask that Start sets.
+			if (UnityRuntimeServices.Equals(hit.collider.tag, "terrain") || UnityRuntimeServices.Equals((hit.collider).name, "Terrain"))
+			{
+				object component;
+				component = this.bShadow.GetComponent<Projector>();
+				((Projector)component).ignoreLayers = 256;
+			}
+			else
+			{
+				object component1;
+				component1 = this.bShadow.GetComponent<Projector>();
+				((Projector)component1).ignoreLayers = 1280;
+			}
+		}
+		if ((Input.GetKey("escape")) == blnEscapeKey)
+		{
+			Application.Quit();
+		}
+	}
+
+	public virtual void  Main()
+	{
+	}
+
+}
