@@ -166,7 +166,7 @@ public static class Program
 		string first = Bar;
 		float top = 0;
 		string peak = null, low = null;
-		for (int i = 0; i < 400; i++)
+		for (int i = 0; i < 600; i++)
 		{
 			Run(1);
 			if (ballControl.hitPower > top)

@@ -116,14 +116,8 @@ public class ballControl : MonoBehaviour
 		{
 			if (!((bool)game.isInHole) && game.menu == game.gameMenu)
 			{
-				if (GUI.Button(new Rect(((float)449), ((float)368), ((float)126), ((float)146)), this.btnTexture))
-				{
-					this.clicks++;
-					if ((this.clicks == 2))
-					{
-						this.HitBall();
-					}
-				}
+				// The button's presses are read in OnGUI, as GUI calls work only there; the power
+				// climbs here, once a frame.
 				if ((this.clicks == 1))
 				{
 					if (!((float)hitPower >= 18f) && !((bool)this.powerDown)
@@ -238,26 +232,6 @@ public class ballControl : MonoBehaviour
 				if ((this.clicks == 2))
 				{
 					this.HitBall();
-				}
-			}
-			if ((this.clicks == 1))
-			{
-				if (!((float)hitPower >= 18f) && !((bool)this.powerDown)
-					)
-				{
-					hitPower = hitPower + (2f * Time.deltaTime);
-				}
-				else
-				{
-					this.powerDown = true;
-					if (((float)hitPower) > ((float)0) && this.powerDown == blnMouseDown)
-					{
-						hitPower = hitPower - (2f * Time.deltaTime);
-					}
-					else
-					{
-						this.powerDown = false;
-					}
 				}
 			}
 		}

@@ -281,6 +281,17 @@ namespace UnityEngine
 		public static void Quit() => quitRequested = true;
 	}
 
+	public enum EventType { Layout, MouseUp, Repaint }
+
+	public class Event
+	{
+		public EventType type;
+		// The GUI event that OnGUI is being sent for; null outside OnGUI.
+		public static Event current;
+	}
+
+	// As in the engine, GUI functions work only inside OnGUI: a click is seen in its MouseUp event,
+	// and only Repaint draws.
 	public static class GUI
 	{
 		public static GUISkin skin;
@@ -290,9 +301,14 @@ namespace UnityEngine
 		// What this frame drew.
 		public static List<(Rect rect, Texture image)> drawn = new List<(Rect, Texture)>();
 
-		public static void DrawTexture(Rect rect, Texture image) => drawn.Add((rect, image));
+		static EventType Current => Event.current?.type ?? throw new ArgumentException("GUI functions can only be called from OnGUI");
 
-		public static bool Button(Rect rect, Texture image) => click.HasValue && rect.Contains(click.Value);
+		public static void DrawTexture(Rect rect, Texture image)
+		{
+			if (Current == EventType.Repaint) drawn.Add((rect, image));
+		}
+
+		public static bool Button(Rect rect, Texture image) => Current == EventType.MouseUp && rect.Contains(click.Value);
 	}
 
 	public static class Gizmos
@@ -312,7 +328,8 @@ namespace UnityEngine
 	{
 		public static List<GameObject> objects = new List<GameObject>();
 
-		// Start once for each script new to the scene, then Update, then OnGUI on every script.
+		// Start once for each script new to the scene, then Update, then OnGUI on every script for
+		// each GUI event: Layout and MouseUp for a click, then Layout and Repaint.
 		public static void Frame()
 		{
 			GUI.drawn.Clear();
@@ -322,13 +339,22 @@ namespace UnityEngine
 				s.started = true;
 				Send(s, "Start");
 			}
-			foreach (string message in new[] { "Update", "OnGUI" })
+			foreach (MonoBehaviour s in scripts)
 			{
+				Send(s, "Update");
+			}
+			EventType[] events = GUI.click.HasValue
+				? new[] { EventType.Layout, EventType.MouseUp, EventType.Layout, EventType.Repaint }
+				: new[] { EventType.Layout, EventType.Repaint };
+			foreach (EventType type in events)
+			{
+				Event.current = new Event { type = type };
 				foreach (MonoBehaviour s in scripts)
 				{
-					Send(s, message);
+					Send(s, "OnGUI");
 				}
 			}
+			Event.current = null;
 			Input.touches = new Touch[0];
 			Input.mouseButtonsUp.Clear();
 			Input.keys.Clear();

@@ -229,6 +229,14 @@ public class JobTests
 		Build(3);
 		Run(1);
 		Press();
+		Run(1);
+		// A click beside the button sends OnGUI more events, but the frame adds no more power.
+		float start = ballControl.hitPower;
+		GUI.click = new Vector2(10, 10);
+		Run(1);
+		float clickFrame = ballControl.hitPower - start;
+		Run(1);
+		Assert.Equal(clickFrame, ballControl.hitPower - start - clickFrame, 4);
 		List<float> power = new List<float>();
 		for (int i = 0; i < 250; i++)
 		{
