@@ -74,7 +74,6 @@ public class DalbeRaPresents : MonoBehaviour
 
 	public virtual void  OnGUI()
 	{
-		bool blnHasWhiteBackground = true;
 		// Compared as floats, so the level loads in the first OnGUI after the timer passes the
 		// whole-second limit. The timer is reset so the check does not fire again before the new
 		// level replaces this one.
@@ -88,7 +87,7 @@ public class DalbeRaPresents : MonoBehaviour
 		int tileSize = Screen.height / 6;
 		// The color set is drawn when blnBTLogoHasWhiteBackground is set, otherwise the
 		// black-and-white set.
-		if (blnBTLogoHasWhiteBackground == blnHasWhiteBackground)
+		if (blnBTLogoHasWhiteBackground)
 		{
 			GUI.DrawTexture(new Rect(((float)0), ((float)0), ((float)tileSize), ((float)tileSize)), texBTLogoColorTile1);
 			// Edge tiles stretch over whatever the two corners leave. For example, a 1024-pixel

@@ -111,7 +111,6 @@ public class ballControl : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		bool blnMouseDowen = true;
 		if ((((speedX == 0) && (speedY == 0)) && (speedZ == 0)) && !((bool)this.outOfCourse))
 		{
 			if (!((bool)game.isInHole) && game.menu == game.gameMenu)
@@ -130,7 +129,7 @@ public class ballControl : MonoBehaviour
 					else
 					{
 						this.powerDown = true;
-						if (((float)hitPower) > ((float)0) && this.powerDown == blnMouseDowen)
+						if (hitPower > 0 && this.powerDown)
 						{
 							hitPower = hitPower - (4f * Time.deltaTime);
 						}
@@ -168,7 +167,7 @@ public class ballControl : MonoBehaviour
 					else
 					{
 						this.powerDown = true;
-						if (((float)hitPower) > ((float)0) && this.powerDown == blnMouseDowen)
+						if (hitPower > 0 && this.powerDown)
 						{
 							hitPower = hitPower - (4f * Time.deltaTime);
 						}
@@ -212,7 +211,6 @@ public class ballControl : MonoBehaviour
 
 	public virtual void  OnGUI()
 	{
-		bool blnMouseDown = true;
 		GUI.skin = this.gSkin;
 		// The GUI is laid out for 1024x768 and scaled to the screen. At 2048x1536, every rect
 		// doubles.

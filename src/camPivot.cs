@@ -25,9 +25,7 @@ public class camPivot : MonoBehaviour
 	{
 		this.ballObject = GameObject.FindWithTag("ball");
 		(this.transform).rotation = (Quaternion)this.ballObject.transform.rotation;
-		object component;
-		component = this.bShadow.GetComponent<Projector>();
-		((Projector)component).ignoreLayers = 1280;
+		this.bShadow.GetComponent<Projector>().ignoreLayers = 1280;
 	}
 
 	public virtual void  OnDrawGizmos()
@@ -37,19 +35,16 @@ public class camPivot : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		bool blnEscapeKey = true;
 		if (game.isInHole == false)
 		{
 			(this.transform).position = (Vector3)new Vector3(((float)this.ballObject.transform.position.x), this.ballObject.transform.position.y, ((float)this.ballObject.transform.position.z));
 			if ((Input.touchCount == 1) && (Input.GetTouch(0).phase == TouchPhase.Moved))
 			{
-				Vector2 touchDeltaPosition;
-				touchDeltaPosition = default(Vector2);
-				touchDeltaPosition = (Vector2)Input.GetTouch(0).deltaPosition;
+				Vector2 touchDeltaPosition = Input.GetTouch(0).deltaPosition;
 				(this.transform).Rotate(((float)0), ((float)touchDeltaPosition.x * this.sensitivity), ((float)0));
 			}
 		}
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		// The ray is cast straight down from the ball's position. If nothing is hit, the shadow
 		// keeps its previous mask.
 		if ((Physics.Raycast(this.transform.position, (Vector3)new Vector3(((float)0), ((float)-1), ((float)0)), out hit)))
@@ -58,18 +53,14 @@ public class camPivot : MonoBehaviour
 			// mask that Start sets.
 			if (UnityRuntimeServices.Equals(hit.collider.tag, "terrain") || UnityRuntimeServices.Equals((hit.collider).name, "Terrain"))
 			{
-				object component;
-				component = this.bShadow.GetComponent<Projector>();
-				((Projector)component).ignoreLayers = 256;
+				this.bShadow.GetComponent<Projector>().ignoreLayers = 256;
 			}
 			else
 			{
-				object component1;
-				component1 = this.bShadow.GetComponent<Projector>();
-				((Projector)component1).ignoreLayers = 1280;
+				this.bShadow.GetComponent<Projector>().ignoreLayers = 1280;
 			}
 		}
-		if ((Input.GetKey("escape")) == blnEscapeKey)
+		if (Input.GetKey("escape"))
 		{
 			Application.Quit();
 		}
