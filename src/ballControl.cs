@@ -94,7 +94,7 @@ public class ballControl : MonoBehaviour
 		{
 			// Without a delay the ball returns at once. With one, Update waits terrainDelay
 			// seconds and then does the same reset.
-			if (!((bool)this.useDelay))
+			if (!this.useDelay)
 			{
 				(this.transform).position = (Vector3)this.hitPosition;
 				 (GetComponent<AudioSource>()).PlayOneShot(ahhhhSound);
@@ -111,16 +111,15 @@ public class ballControl : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		if ((((speedX == 0) && (speedY == 0)) && (speedZ == 0)) && !((bool)this.outOfCourse))
+		if (speedX == 0 && speedY == 0 && speedZ == 0 && !this.outOfCourse)
 		{
-			if (!((bool)game.isInHole) && game.menu == game.gameMenu)
+			if (!game.isInHole && game.menu == game.gameMenu)
 			{
 				// The button's presses are read in OnGUI, as GUI calls work only there; the power
 				// climbs here, once a frame.
 				if ((this.clicks == 1))
 				{
-					if (!((float)hitPower >= 18f) && !((bool)this.powerDown)
-						)
+					if (!(hitPower >= 18f) && !this.powerDown)
 					{
 						// Power climbs to 18, then powerDown makes it fall until it reaches 0,
 						// where it flips back to climbing.
@@ -142,7 +141,7 @@ public class ballControl : MonoBehaviour
 			}
 			// On this path a mouse release counts as the press, and a right release cancels the
 			// charge.
-			if ((!((bool)testhole.isInHole)) && testhole.menu == testhole.gameMenu)
+			if (!testhole.isInHole && testhole.menu == testhole.gameMenu)
 			{
 				if ((Input.GetMouseButtonUp(0)))
 				{
@@ -159,8 +158,7 @@ public class ballControl : MonoBehaviour
 				}
 				if ((this.clicks == 1))
 				{
-					if (!((float)hitPower >= 18f) && !((bool)this.powerDown)
-						)
+					if (!(hitPower >= 18f) && !this.powerDown)
 					{
 						hitPower = hitPower + (4f * Time.deltaTime);
 					}
@@ -180,7 +178,7 @@ public class ballControl : MonoBehaviour
 			}
 		}
 		// counter only advances while a delayed reset is pending.
-		if ((((bool)this.useDelay) && (bool)this.outOfCourse))
+		if (this.useDelay && this.outOfCourse)
 		{
 			if (((float)this.counter) >= ((float)this.terrainDelay))
 			{
@@ -220,8 +218,8 @@ public class ballControl : MonoBehaviour
 			// pBar needs an entry for each rounded power from 0 to 18.
 			GUI.DrawTexture(new Rect(((float)449), ((float)368), ((float)126), ((float)66)), this.pBar[System.Convert.ToInt32(Mathf.Round(hitPower))]);
 		}
-		if ((((((speedX == 0) && (speedY == 0)) && (speedZ == 0)) && !((bool)this.outOfCourse))
-			 && !((bool)game.isInHole))
+		if (speedX == 0 && speedY == 0 && speedZ == 0 && !this.outOfCourse
+			 && !game.isInHole
 			 && game.menu == game.gameMenu)
 		{
 			if (GUI.Button(new Rect(((float)449), ((float)622), ((float)126), ((float)146)), this.btnTexture))

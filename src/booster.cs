@@ -16,7 +16,7 @@ public class booster : MonoBehaviour
 	public virtual void  OnTriggerStay(Collider col)
 	{
 		Vector3 boostDirection = this.transform.forward;
-		(col.GetComponent<Rigidbody>()).AddForce((Vector3)(boostDirection.normalized * this.boosterPower), ForceMode.Acceleration);
+		col.GetComponent<Rigidbody>().AddForce(boostDirection.normalized * this.boosterPower, ForceMode.Acceleration);
 	}
 
 	public virtual void  Main()

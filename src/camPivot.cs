@@ -24,30 +24,30 @@ public class camPivot : MonoBehaviour
 	public virtual void  Start()
 	{
 		this.ballObject = GameObject.FindWithTag("ball");
-		(this.transform).rotation = (Quaternion)this.ballObject.transform.rotation;
+		this.transform.rotation = this.ballObject.transform.rotation;
 		this.bShadow.GetComponent<Projector>().ignoreLayers = 1280;
 	}
 
 	public virtual void  OnDrawGizmos()
 	{
-		Gizmos.DrawIcon((Vector3)(this.transform).position, "camcontrol.png");
+		Gizmos.DrawIcon(this.transform.position, "camcontrol.png");
 	}
 
 	public virtual void  Update()
 	{
 		if (game.isInHole == false)
 		{
-			(this.transform).position = (Vector3)new Vector3(((float)this.ballObject.transform.position.x), this.ballObject.transform.position.y, ((float)this.ballObject.transform.position.z));
+			this.transform.position = new Vector3(this.ballObject.transform.position.x, this.ballObject.transform.position.y, this.ballObject.transform.position.z);
 			if ((Input.touchCount == 1) && (Input.GetTouch(0).phase == TouchPhase.Moved))
 			{
 				Vector2 touchDeltaPosition = Input.GetTouch(0).deltaPosition;
-				(this.transform).Rotate(((float)0), ((float)touchDeltaPosition.x * this.sensitivity), ((float)0));
+				this.transform.Rotate(0, touchDeltaPosition.x * this.sensitivity, 0);
 			}
 		}
 		RaycastHit hit;
 		// The ray is cast straight down from the ball's position. If nothing is hit, the shadow
 		// keeps its previous mask.
-		if ((Physics.Raycast(this.transform.position, (Vector3)new Vector3(((float)0), ((float)-1), ((float)0)), out hit)))
+		if (Physics.Raycast(this.transform.position, new Vector3(0, -1, 0), out hit))
 		{
 			// Over terrain the shadow uses a different ignore mask. The other branch restores the
 			// mask that Start sets.
